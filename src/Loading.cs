@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Loading : MonoBehaviour {
+	
+	public GUISkin skin;
+
+	void OnGui()
+	{
+	}
+	
+	
+
+}
