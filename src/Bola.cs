@@ -100,7 +100,7 @@ public class Bola : MonoBehaviour {
 						
 						v1 = 0.56f * v1;					
 		
-						float p = Mathf.Tan(d.x/d.z);
+						float p = Mathf.Atan(d.x/d.z);
 						
 						Vector3 force = new Vector3(Mathf.Cos(teta) * v1 * Mathf.Sin(p), Mathf.Sin(teta)*v1, Mathf.Cos(teta) * v1 * Mathf.Cos(p));
 						
@@ -140,7 +140,7 @@ public class Bola : MonoBehaviour {
 						if(v1 <= 1f)
 							v1 = 1f;
 			
-						float p = Mathf.Tan(d.x/d.z);
+						float p = Mathf.Atan(d.x/d.z);
 						
 						Vector3 force = new Vector3(Mathf.Cos(teta) * v1 * Mathf.Sin(p), Mathf.Sin(teta)*v1, Mathf.Cos(teta) * v1 * Mathf.Cos(p));
 						

@@ -18,17 +18,11 @@ public class MenuPrincipal : MonoBehaviour {
 		menupage = 1;
 		//carrega os records
 		
-		if (GameV.dificulty=="easy"){
-			// Only the record for the current difficulty is read; the other keeps whatever value
-			// it already had.
-			GameV.recordeasy = PlayerPrefs.GetFloat ("recordeasy");		
-			}else{
-			GameV.recordhard = PlayerPrefs.GetFloat ("recordhard");		
-			}
-		// An unset key returns an empty string, and Convert.ToBoolean throws FormatException on
-		// it, so these keys must hold "True" or "False" before the menu starts.
-		GameV.music = System.Convert.ToBoolean(PlayerPrefs.GetString("music"));
-		GameV.sound = System.Convert.ToBoolean(PlayerPrefs.GetString("sound"));
+		GameV.recordeasy = PlayerPrefs.GetFloat ("recordeasy");		
+		GameV.recordhard = PlayerPrefs.GetFloat ("recordhard");		
+		// An unset key reads as "False", so a first start has sound and music off.
+		GameV.music = System.Convert.ToBoolean(PlayerPrefs.GetString("music", "False"));
+		GameV.sound = System.Convert.ToBoolean(PlayerPrefs.GetString("sound", "False"));
 		
 		
 				
