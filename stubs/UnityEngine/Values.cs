@@ -57,7 +57,6 @@ namespace UnityEngine {
 		public static float Pow (float f, float p) { return (float)Math.Pow(f, p); }
 		public static float Sin (float f) { return (float)Math.Sin(f); }
 		public static float Cos (float f) { return (float)Math.Cos(f); }
-		public static float Tan (float f) { return (float)Math.Tan(f); }
 		public static float Atan (float f) { return (float)Math.Atan(f); }
 		public static bool Approximately (float a, float b) {
 			return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8);
