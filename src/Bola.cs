@@ -118,7 +118,7 @@ public class Bola : MonoBehaviour {
 							teta = teta + 0.1f;}
 					}
 				}
-				return;
+				break;
 
 			case "hard":
 				ray2 = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -154,7 +154,7 @@ public class Bola : MonoBehaviour {
 						{inicio = true;}						
 						}
 				}	
-				return;
+				break;
 		}}			
 			Vector3 pos = bola.transform.position;
 			StartCoroutine("Verification", pos);

@@ -175,8 +175,7 @@ public class MenuPrincipal : MonoBehaviour {
 							menupage = 2;
 						}
 						//credits
-						GUI.EndGroup ();
-						GUI.Label (new Rect (Screen.width/4,1.5f*Screen.height*0.3f,Screen.width/2,Screen.height),"\t To Sam Rivera, "+
+						GUI.Label (new Rect (0,0.5f*Screen.height*0.3f,Screen.width/2,Screen.height),"\t To Sam Rivera, "+
 							"creator of the soundbible site, for the explosion sound.",skin.customStyles[5]);
 				}
 			GUI.EndGroup ();

@@ -13,7 +13,7 @@ public class bolakill : MonoBehaviour {
 		GameObject f = bola.gameObject;
 
 		if (f.gameObject.CompareTag("Bola")){
-			// Clearing the flag keeps the coroutine below polling until the ball is replaced.
+			// Clearing the flag keeps the coroutine below polling until the ball is replaced or the last one is gone.
 			Bola.bolakill = false;
 			StartCoroutine (Bolaparada(f));
 
@@ -47,6 +47,7 @@ public class bolakill : MonoBehaviour {
 				Bola.bolakill = true;
 				}else{
 					GameV.menukey = true;
+					Bola.bolakill = true;
 				}
 			}
 			}

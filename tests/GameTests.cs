@@ -96,6 +96,7 @@ public class GameTests {
 		Assert.Equal("survival", GameV.mode);
 		Run("click Credits");
 		Assert.Contains(host.Show(), line => line.StartsWith("label "));
+		Assert.Empty(Engine.errors);
 		Run("click Back", "click Back");
 		Assert.True(Shows("button Start"));
 		Run("key Escape");
@@ -305,6 +306,16 @@ public class GameTests {
 		Open("Fase1");
 		Throw("Lata3");
 		Assert.InRange(Velocity.x / Velocity.z, 0.95f, 1.05f);
+	}
+
+	// Released on itself, a hard throw has no speed and gets no force: the ball is frozen again.
+	[Fact]
+	public void BallLeftUnthrownCanBeGrabbedAgain () {
+		Open("Fase1", "level", "hard");
+		Run("wait 0.1", "down Bola_Tennis(Clone)", "move Lata2", "move Bola_Tennis(Clone)", "up", "wait 0.6");
+		Assert.Equal(Vector3.zero, Velocity);
+		Throw();
+		Assert.Equal(1, GameV.bolasjogadas);
 	}
 
 	// Rules the jobs rest on
