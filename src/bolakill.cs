@@ -13,7 +13,8 @@ public class bolakill : MonoBehaviour {
 		GameObject f = bola.gameObject;
 
 		if (f.gameObject.CompareTag("Bola")){
-			// Clearing the flag keeps the coroutine below polling until the ball is replaced or the last one is gone.
+			// Clearing the flag keeps the coroutine below polling until the ball is replaced or the
+			// last one is gone.
 			Bola.bolakill = false;
 			StartCoroutine (Bolaparada(f));
 
