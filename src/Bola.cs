@@ -172,7 +172,7 @@ public class Bola : MonoBehaviour {
 
 	}
 	
-	void OnCollisionEnter(Collision som)
+	void OnCollisionEnter(Collision collision)
 	{
 		if(audiobola.enabled == true && GameV.sound == true) { audiobola.Play();}
 	}

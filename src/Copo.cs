@@ -18,10 +18,10 @@ public class Copo : MonoBehaviour {
 	
 	}
 	
-	void OnCollisionEnter (Collision som)
+	void OnCollisionEnter (Collision collision)
 	{
 		
-		GameObject go = som.gameObject;
+		GameObject go = collision.gameObject;
 			
 		if(go.gameObject.CompareTag("Bola"))
 		{

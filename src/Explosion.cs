@@ -21,9 +21,9 @@ public class Explosion : MonoBehaviour
 	
 	}
 	
-	void OnCollisionEnter (Collision som)
+	void OnCollisionEnter (Collision collision)
 	{
-		GameObject go = som.gameObject;
+		GameObject go = collision.gameObject;
 		
 		if(go.gameObject.CompareTag("Bola"))
 		{

@@ -72,10 +72,10 @@ public class Floor : MonoBehaviour {
 		
 	}
 	
-	void OnCollisionEnter (Collision bola)
+	void OnCollisionEnter (Collision collision)
 	{
 		
-		GameObject go = bola.gameObject;
+		GameObject go = collision.gameObject;
 			
 		if(go.gameObject.CompareTag("Bola"))
 		{

@@ -11,9 +11,9 @@ public class Hit : MonoBehaviour {
 
 	}
 	
-	void OnCollisionEnter (Collision som)
+	void OnCollisionEnter (Collision collision)
 	{
-		GameObject go = som.gameObject;	
+		GameObject go = collision.gameObject;	
 					
 		if (go.gameObject.CompareTag("Bola") && GameV.sound == true){ 
 			audios.Play();

@@ -13,9 +13,9 @@ public class HitPendulo : MonoBehaviour {
 		if(fall){ this.transform.parent = null;}
 	}
 	
-	void OnCollisionEnter (Collision som)
+	void OnCollisionEnter (Collision collision)
 	{
-		GameObject go = som.gameObject;	
+		GameObject go = collision.gameObject;	
 					
 		if (go.gameObject.CompareTag("Bola") && GameV.sound == true){ 
 			audios.Play();

@@ -7,9 +7,8 @@ public class Mesafall : MonoBehaviour {
 
 
 
-	void OnCollisionEnter(Collision som){
-		GameObject t = som.gameObject;
-		if (t.gameObject.CompareTag("Floor")){
+	void OnCollisionEnter(Collision collision){
+		if (collision.gameObject.CompareTag("Floor")){
 			this.tag = "latafall";
 		}
 	}

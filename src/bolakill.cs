@@ -9,8 +9,8 @@ public class bolakill : MonoBehaviour {
 	void Update () {
 
 	}
-	void OnCollisionEnter(Collision bola){
-		GameObject f = bola.gameObject;
+	void OnCollisionEnter(Collision collision){
+		GameObject f = collision.gameObject;
 
 		if (f.gameObject.CompareTag("Bola")){
 			// Clearing the flag keeps the coroutine below polling until the ball is replaced or the
