@@ -100,12 +100,12 @@ public class Floor : MonoBehaviour {
 	IEnumerator GameOver()
 	{
 
-		bool Robert = true;
+		bool waiting = true;
 
 		GameObject[] lista = GameObject.FindGameObjectsWithTag("Lata");
 		
 	
-			while(Robert)
+			while(waiting)
 			{
 		
 				foreach(GameObject ob in lista)
@@ -121,16 +121,16 @@ public class Floor : MonoBehaviour {
 				catch (System.Exception)
 				{}
 				
-				if(ini == fim && Robert)
+				if(ini == fim && waiting)
 				{
 					GameV.menukey = true;
-					Robert = false;
+					waiting = false;
 				
 				}	
 			}
 					if(lista.Length == 0 )
 					{
-							Robert = false;
+							waiting = false;
 						
 					}
 		}

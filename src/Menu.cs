@@ -25,7 +25,7 @@ public class Menu : MonoBehaviour {
 		
 	}
 	
-	float lista()
+	float UpdateRecord()
 	{
 		
 		if(GameV.dificulty == "easy"){
@@ -67,7 +67,7 @@ public class Menu : MonoBehaviour {
 				
 				Record.transform.position = new Vector3(0.52f, 0.61f, Record.transform.position.z);
 				
-				Record.text = "Record: " + lista();
+				Record.text = "Record: " + UpdateRecord();
 				
 			}
 			PlayerPrefs.SetString("music", System.Convert.ToString(GameV.music));

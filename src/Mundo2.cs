@@ -55,7 +55,7 @@ public class Mundo2 : MonoBehaviour {
 	if (go){
 			Application.LoadLevel (level);
 	}
-	Update2();
+	UpdateStars();
 	}
 	void ZeroStar(){
 	
@@ -72,7 +72,7 @@ public class Mundo2 : MonoBehaviour {
 		rotation = Camera.main.transform.rotation.y;
 	}
 	
-	void Update2 () {
+	void UpdateStars () {
 		// Starts at -1 so the first increment lines up with index 0 of positions.
 		int i = -1;
 		if (!loaded){
@@ -87,13 +87,13 @@ public class Mundo2 : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Builds stars for 15 stages, jota to jota+14. A star is spawned at the camera and flies to a
-	/// slot stacked above its stage, 0.2 apart in y; with corry 0 the offsets run -0.3, -0.1, 0.1
+	/// Builds stars for 15 stages, first to first+14. A star is spawned at the camera and flies to
+	/// a slot stacked above its stage, 0.2 apart in y; with corry 0 the offsets run -0.3, -0.1, 0.1
 	/// for stars 1 to 3.
 	/// </summary>
-	void Estrelas (int jota, float corr, float corry, float corrx) {
+	void Estrelas (int first, float corr, float corry, float corrx) {
 		loaded = true;
-		for (int i=jota; i<=jota+14; i++) {
+		for (int i=first; i<=first+14; i++) {
 		GameObject fase = GameObject.Find (i.ToString ());
 		
 			// -1 means the stage has never been played, which marks it locked.

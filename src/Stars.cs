@@ -60,10 +60,10 @@ public class Stars : MonoBehaviour {
 			}
 		}
 	}
-	void Estrelas (int jota, float corr, float corry, float corrx) {
+	void Estrelas (int first, float corr, float corry, float corrx) {
 		loaded = true;
-		// Ten stages per view, jota to jota+9.
-		for (int i=jota; i<=jota+9; i++) {
+		// Ten stages per view, first to first+9.
+		for (int i=first; i<=first+9; i++) {
 		GameObject fase = GameObject.Find (i.ToString ());
 		
 			int ests = PlayerPrefs.GetInt ("Fase" + i, -1);
