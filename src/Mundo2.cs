@@ -103,7 +103,7 @@ public class Mundo2 : MonoBehaviour {
 				GameObject star = (GameObject)Instantiate (stare, Camera.main.transform.position, Camera.main.transform.rotation);
 				starsg.Add (star);
 				Vector3 position = new Vector3 (fase.transform.position.x + corrx,
-										 fase.transform.position.y + ((float)j - (2.5f + corry)) * 0.2f,
+										 fase.transform.position.y + (j - (2.5f + corry)) * 0.2f,
 										 fase.transform.position.z - 2.5f + corr);
 				positions.Add (position);
 			}

@@ -72,7 +72,7 @@ public class Stars : MonoBehaviour {
 				GameObject star = (GameObject)Instantiate (stare, Camera.main.transform.position, Camera.main.transform.rotation);
 				starsg.Add (star);
 				Vector3 position = new Vector3 (fase.transform.position.x + corrx,
-										 fase.transform.position.y + ((float)j - (0.6f + corry)) * 0.2f,
+										 fase.transform.position.y + (j - (0.6f + corry)) * 0.2f,
 										 fase.transform.position.z - 0.4f + corr);
 				positions.Add (position);
 			}
