@@ -67,7 +67,7 @@ public class GameTests {
 		}
 	}
 
-	// Jobs
+	// What the player does
 
 	[Theory]
 	[InlineData("level", "Fases")]
@@ -318,7 +318,7 @@ public class GameTests {
 		Assert.Equal(1, GameV.bolasjogadas);
 	}
 
-	// Rules the jobs rest on
+	// Rules that play rests on
 
 	[Theory]
 	[InlineData(1, 1, 3)]
