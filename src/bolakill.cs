@@ -45,11 +45,10 @@ public class bolakill : MonoBehaviour {
 				if (GameV.bolasjogadas < GameV.totalbolas){
 
 					Instantiate (bola, new Vector3 (-1.1629f, 0.1941f, -13.286f), Quaternion.identity);
-				Bola.bolakill = true;
 				}else{
 					GameV.menukey = true;
-					Bola.bolakill = true;
 				}
+				Bola.bolakill = true;
 			}
 			}
 		}while(!Bola.bolakill);
